@@ -177,9 +177,9 @@ namespace MelraVex.Prototype.Editor
                         }
                     }
                 }
-                // Inserts from p up to the next "$" after p. A lone "$" at the end of the text is
-                // inserted as is.
-                if (p < text.Length)
+                // Inserts from p up to the next "$" after p, unless p is on the "$" of a following
+                // marker. The second "$" of "$$" and a lone "$" at the end are inserted as is.
+                if (p < text.Length && (text[p] != FormatChar[0] || p == text.Length - 1 || text[p - 1] == FormatChar[0]))
                 {
                     pMax = text.IndexOf(FormatChar, p + 1);
                     if (pMax < 0) pMax = text.Length;
