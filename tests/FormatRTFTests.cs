@@ -36,9 +36,8 @@ namespace MelraVex.Prototype.Tests
         [Fact]
         public void TextWithoutMarkerGoesInUnchanged()
         {
-            RichTextBox box = new RichTextBox();
-            Font font = box.Font;
-            FormatRTF.InsertTextFormat("plain text", box);
+            Font font = new Font("DejaVu Sans", 10);
+            RichTextBox box = Insert("plain text", font);
             Assert.Equal("plain text", box.Text);
             Assert.Equal(font, box.Font);
             Assert.Equal(font, FirstCharFont(box));
