@@ -8,7 +8,7 @@ namespace MelraVex.Prototype.Tests
 {
     /// <summary>
     /// The interfaces can't be called under Mono; their IIDs and DispIds are checked against the
-    /// system's tom.h.
+    /// system's tom.h, and that calls go through IDispatch by those DispIds.
     /// </summary>
     public class TomTests
     {
@@ -35,6 +35,8 @@ namespace MelraVex.Prototype.Tests
             Assert.Equal(805, DispIdOf(typeof(ITextFont), "Subscript"));
             Assert.Equal(806, DispIdOf(typeof(ITextFont), "Superscript"));
             Assert.Contains(typeof(ITextRange), typeof(ITextSelection).GetInterfaces());
+            foreach (Type type in new[] { typeof(ITextDocument), typeof(ITextSelection), typeof(ITextRange), typeof(ITextFont) })
+                Assert.Equal(ComInterfaceType.InterfaceIsIDispatch, type.GetCustomAttribute<InterfaceTypeAttribute>().Value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using tom;
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -132,10 +133,11 @@ namespace MelraVex.Prototype.Editor
                                     {  //判断标记后面一定要有]符号
                                         try
                                         {
-                                            // Parsing uses the current culture. If it fails, p is
+                                            // Parsing uses the invariant culture, so "." is the
+                                            // decimal point on every machine. If it fails, p is
                                             // not moved past "]", so "[...]" is inserted as text.
                                             // Example: "$s[14]Hi" sets 14 pt, then inserts "Hi".
-                                            newFont = new Font(newFont.FontFamily ,Convert.ToSingle(text.Substring(p + 1, text.IndexOf(']', p) - p - 1)), newFont.Style);
+                                            newFont = new Font(newFont.FontFamily ,Convert.ToSingle(text.Substring(p + 1, text.IndexOf(']', p) - p - 1), CultureInfo.InvariantCulture), newFont.Style);
                                             p = text.IndexOf(']', p) + 1;
                                             richTextBox.SelectionFont = newFont;
                                         }
