@@ -9,14 +9,14 @@ namespace tom
     /// Windows text object model interfaces. Calls go through IDispatch, so the GUIDs and DispIds
     /// must match the system's own definitions, or calls reach the wrong member.
     /// </summary>
-    [ComImport, DefaultMember("Text"), Guid("8CC497C2-A1DF-11CE-8098-00AA0047BE5D"), TypeLibType((short)0x1010), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [ComImport, DefaultMember("Text"), Guid("8CC497C2-A1DF-11CE-8098-00AA0047BE5D"), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ITextRange
     {
         [DispId(0)]
         string Text { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(0)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
     }
 
-    [ComImport, DefaultMember("Duplicate"), TypeLibType((short)0x1010), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8CC497C3-A1DF-11CE-8098-00AA0047BE5D")]
+    [ComImport, DefaultMember("Duplicate"), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("8CC497C3-A1DF-11CE-8098-00AA0047BE5D")]
     public interface ITextFont
     {
         /// <summary>
@@ -37,7 +37,7 @@ namespace tom
         int Superscript { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(806)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(806)] [param: In] set; }
     }
 
-    [ComImport, DefaultMember("Text"), Guid("8CC497C1-A1DF-11CE-8098-00AA0047BE5D"), TypeLibType((short)0x1010), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [ComImport, DefaultMember("Text"), Guid("8CC497C1-A1DF-11CE-8098-00AA0047BE5D"), TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ITextSelection : ITextRange
     {
         /// <summary>
@@ -54,7 +54,7 @@ namespace tom
         ITextFont Font { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(518)] [return: MarshalAs(UnmanagedType.Interface)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime), DispId(518)] [param: In, MarshalAs(UnmanagedType.Interface)] set; }
     }
 
-    [DefaultMember("Name"), Guid("8CC497C0-A1DF-11CE-8098-00AA0047BE5D"), ComImport, TypeLibType((short)0x1010), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [DefaultMember("Name"), Guid("8CC497C0-A1DF-11CE-8098-00AA0047BE5D"), ComImport, TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface ITextDocument
     {
         [DispId(0)]
